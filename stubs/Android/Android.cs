@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android and the phone, which can't be had here: only the members that RadioWiFi calls,
-// and the launch of its MainLauncher activity.
+// and the launcher that starts its MainLauncher activity and delivers a user's taps typed on standard input.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,7 +25,28 @@ namespace Android
 			return activity;
 		}
 
-		static void Main (string[] args) => Launch (Assembly.LoadFrom (args [0]));
+		static void Main (string[] args)
+		{
+			Console.OutputEncoding = new UTF8Encoding ();
+			var activity = Launch (Assembly.LoadFrom (args [0]));
+			for (var line = ""; line != null; line = Console.ReadLine ()) {
+				var word = line.Split (new[] { ' ' }, 3);
+				var view = word.Length > 1 && activity.Views.ContainsKey (word [1]) ? activity.Views [word [1]] : null;
+				if (line == "" || word [0] == "click" && view != null)
+					view?.PerformClick ();
+				else if (word [0] == "type" && view is TextView text && word.Length == 3)
+					text.Text = word [2];
+				else if (word [0] == "seek" && view is SeekBar bar && word.Length == 3 && int.TryParse (word [2], out var progress))
+					bar.Drag (progress);
+				else {
+					Console.WriteLine ("unknown: " + line);
+					continue;
+				}
+				foreach (var shown in activity.Views.Where (v => v.Value.Visibility == ViewStates.Visible))
+					Console.WriteLine (shown.Value.GetType ().Name + " " + shown.Key + " " + ((shown.Value as TextView)?.Text ?? (shown.Value as SeekBar)?.Progress.ToString ()));
+				Console.WriteLine ();
+			}
+		}
 	}
 }
 
