@@ -88,15 +88,15 @@ namespace Zentenex
 						
 					else
 					{
+						UdpListener udpL = new UdpListener ();
+						udpL.StartListening(this);
+						dane.Text = "Łączenie...";
 						UdpClient udpc = new UdpClient ();
-						IPEndPoint iPEnd = new IPEndPoint (IPAddress.Broadcast, 8080);
+						IPEndPoint iPEnd = new IPEndPoint (ip == null ? IPAddress.Broadcast : IPAddress.Parse (ip), 8080);
 						byte[] charToSend = Encoding.ASCII.GetBytes ("esp_8266_radio");
 						udpc.Send (charToSend, charToSend.Length, iPEnd);
 						udpc.Close ();
 						iPEnd=null;
-						UdpListener udpL = new UdpListener ();
-						udpL.StartListening(this);
-						dane.Text = "Łączenie...";
 
 
 					}
@@ -170,7 +170,7 @@ namespace Zentenex
 
 		protected void saveset()
 		{
-			var prefs = Application.Context.GetSharedPreferences ("MyAppRadioWiFi", FileCreationMode.Private);
+			var prefs = Application.Context.GetSharedPreferences ("MyAppRadioWifi", FileCreationMode.Private);
 			var prefEditor = prefs.Edit ();
 			prefEditor.PutString ("IP", text.Text);
 			prefEditor.Commit();
