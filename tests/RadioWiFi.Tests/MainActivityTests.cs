@@ -43,7 +43,7 @@ public class MainActivityTests : IDisposable
 						lock (received)
 							received.Add (text);
 				}
-			} catch (SocketException) {
+			} catch (Exception) {
 			}
 		}) { IsBackground = true }.Start ();
 		Application.Context.GetSharedPreferences ("MyAppRadioWifi", FileCreationMode.Private).Edit ().PutString ("IP", "127.0.0.2").Commit ();
