@@ -79,13 +79,14 @@ namespace Android.App
 		{
 			var app = GetType ().Assembly;
 			var name = Resource (app, "Layout").GetFields ().First (f => (int) f.GetValue (null) == layoutResID).Name;
+			var ids = Resource (app, "Id");
 			foreach (var element in XElement.Load (app.GetManifestResourceStream (app.GetManifestResourceNames ().First (n => n.EndsWith ("." + name + ".axml")))).Descendants ()) {
 				var type = Type.GetType ("Android.Widget." + element.Name.LocalName);
 				if (type == null)
 					continue;
 				var id = ((string) element.Attribute (android + "id")).Split ('/') [1];
 				var view = Views [id] = (View) Activator.CreateInstance (type);
-				view.Id = (int) Resource (app, "Id").GetField (id).GetValue (null);
+				view.Id = (int) ids.GetField (id).GetValue (null);
 				if (view is TextView text)
 					text.Text = (string) element.Attribute (android + "text") ?? "";
 			}
