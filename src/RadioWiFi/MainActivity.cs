@@ -155,7 +155,7 @@ namespace Zentenex
 			try{
 				WifiManager wifi = (WifiManager)GetSystemService (Context.WifiService);
 				byte[] charToSend = Encoding.ASCII.GetBytes (text);
-				udp_ep = new IPEndPoint (wifi.ConnectionInfo.IpAddress, 8080);
+				udp_ep = new IPEndPoint ((uint) wifi.ConnectionInfo.IpAddress, 8080);
 				// Podłączenie do lokalnego gniazda
 				udp = new UdpClient (udp_ep);
 

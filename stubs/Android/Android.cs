@@ -155,8 +155,10 @@ namespace Android.Net.Wifi
 
 	public class WifiInfo
 	{
-		// The phone's address, 127.0.0.1, as Android gives it: the first octet in the low byte
-		public int IpAddress => 0x0100007f;
+		// The phone's address, 127.0.0.1 unless a test sets another, as Android gives it: the first octet in the low byte
+		public static int Address = 0x0100007f;
+
+		public int IpAddress => Address;
 	}
 }
 

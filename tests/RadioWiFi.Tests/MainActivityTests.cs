@@ -7,6 +7,7 @@ using System.Threading;
 using Android;
 using Android.App;
 using Android.Content;
+using Android.Net.Wifi;
 using Android.Views;
 using Android.Widget;
 using Xunit;
@@ -22,7 +23,11 @@ public class MainActivityTests : IDisposable
 	readonly List<string> received = new List<string> ();
 	Activity activity;
 
-	public void Dispose () => radio.Close ();
+	public void Dispose ()
+	{
+		radio.Close ();
+		WifiInfo.Address = 0x0100007f;
+	}
 
 	void Launch () => activity = Phone.Launch (typeof (MainActivity).Assembly);
 
@@ -92,6 +97,15 @@ public class MainActivityTests : IDisposable
 		View<Button> (Resource.Id.MyButtonRadio).PerformClick ();
 		Assert.Equal ("Zmieniono częstotliwość na 101,5", View<TextView> (Resource.Id.Dane).Text);
 		AssertReceived ("start:set:1015:stop");
+	}
+
+	[Fact]
+	public void SendFromAPhoneAddressEndingIn128OrMore ()
+	{
+		WifiInfo.Address = unchecked ((int) 0xc800007f); // 127.0.0.200
+		Connect ();
+		View<SeekBar> (Resource.Id.seekBar1).Drag (3);
+		AssertReceived ("start:vol:3:stop");
 	}
 
 	[Fact]
