@@ -58,7 +58,7 @@ namespace Zentenex
 			}
 
 
-			buttonMute.Click += (object e, EventArgs k) => {
+			buttonMute.Click += (object sender, EventArgs e) => {
 				try {
 					if (buttonMute.Text == "Wycisz") {
 						send ("start:vol:0:stop");
@@ -76,7 +76,7 @@ namespace Zentenex
 			};
 
 
-			button.Click += (object e, EventArgs k) => {
+			button.Click += (object sender, EventArgs e) => {
 				try
 				{
 					if (button.Text == "Off")
@@ -111,7 +111,7 @@ namespace Zentenex
 			};
 
 
-			buttonRadio.Click += (object e, EventArgs k) => {
+			buttonRadio.Click += (object sender, EventArgs e) => {
 				try {
 					Double result;
 					if (Double.TryParse (mhz.Text.Replace(',','.'), NumberStyles.Float, CultureInfo.InvariantCulture, out result)) {
