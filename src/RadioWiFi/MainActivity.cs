@@ -96,7 +96,6 @@ namespace Zentenex
 						byte[] charToSend = Encoding.ASCII.GetBytes ("esp_8266_radio");
 						udpc.Send (charToSend, charToSend.Length, iPEnd);
 						udpc.Close ();
-						iPEnd=null;
 
 
 					}
@@ -105,7 +104,7 @@ namespace Zentenex
 
 				catch(Exception ex)
 				{
-					dane.Text = ex.Message.ToString();
+					dane.Text = ex.Message;
 				}
 
 			};
